@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class Exampleclass3 : MonoBehaviour {
+	
+	Ray ray;
+	RaycastHit hit;
+	
+	
+	void Update () {
+		if (Physics.Raycast (transform.position- new Vector3(0f,-1f,0f), transform.forward,out hit, 2)){
+						if(hit.collider.tag=="bond"){
+				transform.position = new Vector3 (transform.position.x+150,transform.position.y,transform.position.z);
+			}
+			Debug.DrawLine (transform.position- new Vector3(0f,-1f,0f), hit.point, Color.red);
+		}
+		
+	}
+	
+	void OnAnimatorMove(){
+		Animator anim = GetComponent<Animator>();
+		if(anim)
+		{
+			Vector3 newPostion = transform.localPosition;
+			newPostion.x += anim.GetFloat("speed") * Time.deltaTime*5;
+			transform.localPosition = newPostion;
+		}
+	}
+}

@@ -1,0 +1,78 @@
+using UnityEngine;
+
+public class enemymove : MonoBehaviour {
+	public Transform target;
+	public Transform targit1;
+	public int moveSpeed;
+	public float rotationSpeed;
+	public float maxDistance ;
+	public float mindist;
+	public float temptime;
+	public float delay;
+	public GameObject bullet;
+	
+	public Transform cube;
+	bool isactive;
+	Transform myTransform;
+	void Awake()
+	{
+		myTransform = transform;
+		temptime = Time.time;
+	}
+	// Use this for initialization
+	void Start () {
+		
+		GameObject[] towepo = GameObject.FindGameObjectsWithTag("PlayerFriend");
+		GameObject towepo1=GameObject.FindGameObjectWithTag("Player");
+		target = towepo[Random.Range(0,towepo.Length)].transform;
+		targit1=towepo1.transform;
+		temptime = Time.time;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if(GAMEStates.ispauseActive==false){
+			if(target)
+			{
+			if(target==null)
+			{
+				GameObject[] towepo = GameObject.FindGameObjectsWithTag("PlayerFriend");
+     	
+				target = towepo[Random.Range(0,towepo.Length)].transform;
+			}
+			Debug.DrawLine(target.position,myTransform.position, Color.yellow);
+			
+			myTransform.rotation =  Quaternion.Slerp(myTransform.rotation, Quaternion.LookRotation(target.position - myTransform.position),rotationSpeed * Time.deltaTime);
+			
+			if(Vector3.Distance(target.position,myTransform.position) < maxDistance &&Vector3.Distance(target.position,myTransform.position)>mindist)
+				myTransform.position += myTransform.forward * moveSpeed * Time.deltaTime;
+			
+			
+			if(Vector3.Distance(target.position,myTransform.position) < maxDistance &&Time.time>temptime+delay )
+			{
+				temptime=Time.time;
+				GameObject hiipoipo=(GameObject)Instantiate(bullet,cube.transform.position,cube.transform.rotation);
+				hiipoipo.rigidbody.velocity=cube.transform.TransformDirection(Vector3.forward *30f);
+			}
+			}
+		}
+		
+		if(targit1)
+		{
+			Debug.DrawLine(targit1.position,myTransform.position, Color.yellow);
+			
+			myTransform.rotation =  Quaternion.Slerp(myTransform.rotation, Quaternion.LookRotation(targit1.position - myTransform.position),rotationSpeed * Time.deltaTime);
+			
+			if(Vector3.Distance(targit1.position,myTransform.position) < maxDistance &&Vector3.Distance(targit1.position,myTransform.position)>mindist)
+				myTransform.position += myTransform.forward * moveSpeed * Time.deltaTime;
+			
+			
+			if(Vector3.Distance(targit1.position,myTransform.position) < maxDistance &&Time.time>temptime+delay )
+			{
+				temptime=Time.time;
+				GameObject hiipoipo1=(GameObject)Instantiate(bullet,cube.transform.position,cube.transform.rotation);
+				hiipoipo1.rigidbody.velocity=cube.transform.TransformDirection(Vector3.forward *30f);
+			}
+		}
+	}
+}
