@@ -12,7 +12,9 @@ public static class Play {
     public static void Main() {
         Console.SetOut(new Repeats(Console.Out));
         Start();
-        for (string line; (line = Console.ReadLine()) != null;) Do(line);
+        for (string line; (line = Console.ReadLine()) != null;) {
+            try { Do(line); } catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException) { Console.WriteLine(e.Message); }
+        }
         Console.Out.Flush();
     }
 
