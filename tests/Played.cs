@@ -27,6 +27,15 @@ public abstract class Played : IDisposable {
     }
 
     protected static void Do(params string[] lines) { foreach (string line in lines) Play.Do(line); }
+
+    /// <summary>What the game prints while the commands run.</summary>
+    protected static string Output(params string[] lines) {
+        TextWriter console = Console.Out;
+        var output = new StringWriter();
+        Console.SetOut(output);
+        try { Do(lines); } finally { Console.SetOut(console); }
+        return output.ToString();
+    }
     protected static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
     protected static bool Active(string name) { return GameObject.Find(name) != null; }
 
