@@ -59,9 +59,10 @@ public static class Play {
         return g;
     }
 
-    static Vector3 Point(string s) {
+    static Vector2 Point(string s) {
         string[] xy = s.Split(',');
-        return xy.Length == 2 ? new Vector3(F(xy[0]), F(xy[1]), 0) : Pointer(s);
+        Vector3 p = xy.Length == 2 ? new Vector3(F(xy[0]), F(xy[1]), 0) : Pointer(s);
+        return new Vector2(p.x, p.y);
     }
 
     /// <summary>The screen point over the object, through a camera whose ray there hits it, else any camera showing it.</summary>

@@ -61,6 +61,8 @@ public class VehicleTests : Played {
         Assert.Equal(150, Wheel(1).brakeTorque);
         Do("wait 1");
         Assert.Equal(0, Wheel(1).brakeTorque);
+        Do("touch 113,285 Began", "touch 100,313 Moved", "touch 73,326 Moved", "touch 60,326 Moved");
+        Assert.InRange(Car.steer, -3f, -2f);
     }
 
     [Fact]
