@@ -67,13 +67,12 @@ public sealed class GameObject : Object {
 }
 
 public class Component : Object {
-    internal GameObject owner;
-    public GameObject gameObject { get { return owner; } internal set { owner = value; } }
-    public Transform transform { get { return owner.transform; } }
-    public string tag { get { return owner.tag; } set { owner.tag = value; } }
-    public override string name { get { return owner.name; } set { owner.name = value; } }
-    public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
-    public Component GetComponent(string type) { return owner.components.FirstOrDefault(c => c.GetType().Name == type); }
+    public GameObject gameObject { get; internal set; }
+    public Transform transform { get { return gameObject.transform; } }
+    public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+    public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
+    public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
+    public Component GetComponent(string type) { return gameObject.components.FirstOrDefault(c => c.GetType().Name == type); }
     public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
     public AudioSource audio { get { return GetComponent<AudioSource>(); } }
     public Collider collider { get { return GetComponent<Collider>(); } }
