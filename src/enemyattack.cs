@@ -28,7 +28,7 @@ public class enemyattack : MonoBehaviour {
 			Instantiate(explosion,pos,rot);
 			Destroy(gameObject);
 		}
-		if(col.collider.transform.root.tag=="Player")
+		else if(col.collider.transform.root.tag=="Player")
 		{
 			col.collider.transform.root.gameObject.GetComponent<playerhealth>().sethealth();
 			ContactPoint contact = col.contacts[0];
@@ -47,7 +47,7 @@ public class enemyattack : MonoBehaviour {
 			Instantiate(explosion,pos,rot);
 			Destroy(gameObject);
 		}
-		if(col.collider.transform.root.tag=="PlayerFriend")
+		else if(col.collider.transform.root.tag=="PlayerFriend")
 		{
 			col.collider.transform.root.gameObject.GetComponent<enmyAI>().enabled=true;
 			
@@ -67,7 +67,7 @@ public class enemyattack : MonoBehaviour {
 			Instantiate(explosion,pos,rot);
 			Destroy(gameObject);
 		}
-		if(col.collider.transform.root.tag=="Enemy")
+		else if(col.collider.transform.root.tag=="Enemy")
 		{
 			col.collider.transform.root.gameObject.GetComponent<enmyAI>().enabled=true;
 			

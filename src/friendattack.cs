@@ -28,7 +28,7 @@ public class friendattack : MonoBehaviour {
 			Instantiate(explosion,pos,rot);
 			Destroy(gameObject);
 		}
-		if(col.collider.transform.root.tag=="Enemy")
+		else if(col.collider.transform.root.tag=="Enemy")
 		{
 			col.collider.transform.root.gameObject.GetComponent<enmyAI>().enabled=true;
 			
