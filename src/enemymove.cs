@@ -24,7 +24,8 @@ public class enemymove : MonoBehaviour {
 		
 		GameObject[] towepo = GameObject.FindGameObjectsWithTag("PlayerFriend");
 		GameObject towepo1=GameObject.FindGameObjectWithTag("Player");
-		target = towepo[Random.Range(0,towepo.Length)].transform;
+		if(towepo.Length>0)
+			target = towepo[Random.Range(0,towepo.Length)].transform;
 		targit1=towepo1.transform;
 		temptime = Time.time;
 	}
@@ -32,14 +33,15 @@ public class enemymove : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(GAMEStates.ispauseActive==false){
-			if(target)
-			{
 			if(target==null)
 			{
 				GameObject[] towepo = GameObject.FindGameObjectsWithTag("PlayerFriend");
      	
-				target = towepo[Random.Range(0,towepo.Length)].transform;
+				if(towepo.Length>0)
+					target = towepo[Random.Range(0,towepo.Length)].transform;
 			}
+			if(target)
+			{
 			Debug.DrawLine(target.position,myTransform.position, Color.yellow);
 			
 			myTransform.rotation =  Quaternion.Slerp(myTransform.rotation, Quaternion.LookRotation(target.position - myTransform.position),rotationSpeed * Time.deltaTime);

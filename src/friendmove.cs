@@ -23,7 +23,8 @@ public class friendmove : MonoBehaviour {
      	
 		GameObject[] toreward =  GameObject.FindGameObjectsWithTag("Enemy");
      	
-		target = toreward[Random.Range(0,toreward.Length)].transform;
+		if(toreward.Length>0)
+			target = toreward[Random.Range(0,toreward.Length)].transform;
 		
 		temptime = Time.time;
 	}
@@ -35,6 +36,8 @@ public class friendmove : MonoBehaviour {
 			{
 				GameObject[] toreward =  GameObject.FindGameObjectsWithTag("Enemy");
      	
+				if(toreward.Length==0)
+					return;
 				target = toreward[Random.Range(0,toreward.Length)].transform;
 			}
 		Debug.DrawLine(target.position,myTransform.position, Color.yellow);

@@ -73,13 +73,20 @@ public class CombatTests : Played {
     }
 
     [Fact]
-    public void AFriendPicksANewEnemyWhenItsTargetIsGone() {
+    public void UnitsPickANewTargetWhenTheirsIsGoneAndWaitWhileThereIsNone() {
         Level(1);
+        Object.Destroy(GameObject.Find("insenemytank"));
         Do("wait 200");
         friendmove friend = Get<friendmove>("insPlayerfriend");
-        Object.Destroy(friend.target.gameObject);
-        Do("wait 2");
         Assert.True(friend.target != null);
+        enemymove enemy = friend.target.GetComponent<enemymove>();
+        Object.Destroy(enemy.target.gameObject);
+        Do("wait 2");
+        Assert.True(enemy.target != null);
+        foreach (GameObject unit in GameObject.FindGameObjectsWithTag("PlayerFriend")) Object.Destroy(unit);
+        Get<randofriends>("friendspawner").enabled = false;
+        Do("wait 200");
+        Assert.All(GameObject.FindGameObjectsWithTag("Enemy"), unit => Assert.True(unit.GetComponent<enemymove>().targit1 != null));
     }
 
     [Fact]
@@ -90,6 +97,11 @@ public class CombatTests : Played {
         Do("wait 1");
         Assert.Equal(95, Get<playerhealth>("Player").playerhlth);
         Assert.False(Active("enemybullet(Clone)"));
+        Get<BoxCollider>("hull").enabled = false;
+        GameObject.Find("Player").AddComponent<BoxCollider>().size = new Vector3(3, 2, 5);
+        Shoot(enemyBullet, "Player");
+        Do("wait 1");
+        Assert.Equal(90, Get<playerhealth>("Player").playerhlth);
         Shoot(enemyBullet, "insPlayerfriend");
         Shoot(friendBullet, "insenemytank");
         Do("wait 1");
