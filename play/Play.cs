@@ -38,7 +38,8 @@ public static class Play {
             case "tilt": Host.tilt = new Vector3(F(w[1]), F(w[2]), F(w[3])); break;
             case "touch":
                 Host.touches = Enumerable.Range(0, (w.Length - 1) / 2)
-                    .Select(i => new Touch { position = Point(w[1 + 2 * i]), phase = Enum.Parse<TouchPhase>(w[2 + 2 * i]) }).ToArray();
+                    .Select(i => w[2 + 2 * i].Split(':'))
+                    .Select((p, i) => new Touch { position = Point(w[1 + 2 * i]), phase = Enum.Parse<TouchPhase>(p[0]), fingerId = p.Length > 1 ? int.Parse(p[1]) : i }).ToArray();
                 break;
             case "platform": Host.platform = Enum.Parse<RuntimePlatform>(w[1]); return;
             case "wait": for (int i = int.Parse(w[1]); i > 0; i--) Host.Frame(); return;

@@ -91,17 +91,17 @@ public class Rotation : MonoBehaviour {
 					
 					if (t.phase == TouchPhase.Began && isInBounds(t.position)) {
 						OnDown (t.position);
-						steeringTouchPoint = i;
+						steeringTouchPoint = t.fingerId;
 					}
 					if (t.phase == TouchPhase.Moved && isInBounds (t.position)) {
 						
 						OnDrag (t.position);
 					} else if (t.phase == TouchPhase.Canceled) {
-						if (i == steeringTouchPoint) {
+						if (t.fingerId == steeringTouchPoint) {
 							OnUp ();
 						}
 					} else if (t.phase == TouchPhase.Ended) {
-						if (i == steeringTouchPoint) {
+						if (t.fingerId == steeringTouchPoint) {
 							OnUp ();
 						}
 					}
@@ -145,7 +145,7 @@ public class Rotation : MonoBehaviour {
 	}
 	void OnDrag (Vector2 touch) {
 		
-		angle2 = GetAngleOfLineBetweenTwoPoints (new Vector2(stx + steeringRect.width / 2, Screen.height - sty - steeringRect.height/2), p1);
+		angle2 = GetAngleOfLineBetweenTwoPoints (new Vector2(stx + steeringRect.width / 2, Screen.height - sty - steeringRect.height/2), touch);
 		
 		if (total > 270)
 			total = 270;

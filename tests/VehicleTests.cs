@@ -62,7 +62,10 @@ public class VehicleTests : Played {
         Do("wait 1");
         Assert.Equal(0, Wheel(1).brakeTorque);
         Do("touch 113,285 Began", "touch 100,313 Moved", "touch 73,326 Moved", "touch 60,326 Moved");
-        Assert.InRange(Car.steer, -3f, -2f);
+        Assert.Equal(-84 / 27f, Car.steer, 3);
+        Do("touch GasPad Began 113,285 Began:1", "touch GasPad Ended 73,326 Moved:1", "touch 73,326 Moved:1 GasPad Began:2", "touch 73,326 Ended:1 GasPad Stationary:2");
+        for (int i = 0; i < 20; i++) Do("touch GasPad Stationary:2");
+        Assert.Equal(0, Car.steer);
     }
 
     [Fact]
@@ -72,7 +75,7 @@ public class VehicleTests : Played {
         Assert.Equal(54, Car.divider);
         Do("mouse 113 285", "down", "mouse 100 313", "mouse 73 326", "mouse 60 326");
         float steer = Car.steer;
-        Assert.InRange(steer, -1.5f, -1f);
+        Assert.Equal(-84 / 54f, steer, 3);
         Do("up");
         Assert.Equal(steer + 14 / 54f, Car.steer, 3);
         Do("wait 10");
