@@ -432,8 +432,7 @@ public class CarController : MonoBehaviour
             GetCollider(1).steerAngle = steer;
 
 
-            // While braking, the rear motor torque is zeroed so the drive does not fight the
-            // brake.
+            // While braking, the motor torque is zeroed so the drive does not fight the brake.
             if (brake > 0)
             {
                 GetCollider(0).brakeTorque = brake;
@@ -441,6 +440,8 @@ public class CarController : MonoBehaviour
                 GetCollider(2).brakeTorque = brake;
                 GetCollider(3).brakeTorque = brake;
 
+                GetCollider(0).motorTorque = 0;
+                GetCollider(1).motorTorque = 0;
                 GetCollider(2).motorTorque = 0;
                 GetCollider(3).motorTorque = 0;
 
