@@ -70,14 +70,14 @@ public class ButtonsRaycasting : MonoBehaviour {
     /// Looks the object up by name, so the first object found with that name gets tinted. Objects
     /// without a SpriteRenderer are left as they are.
     /// </summary>
-    void ButtonSelector(string go, bool pressed) {
-        SpriteRenderer tempval = GameObject.Find(go).GetComponent<SpriteRenderer>();
-        if(tempval != null) {
+    void ButtonSelector(string buttonName, bool pressed) {
+        SpriteRenderer sprite = GameObject.Find(buttonName).GetComponent<SpriteRenderer>();
+        if(sprite != null) {
             if(pressed) {
-                tempval.color = Color.gray;
+                sprite.color = Color.gray;
             }
             else {
-                tempval.color = Color.white;
+                sprite.color = Color.white;
             }
         }
     }

@@ -2,14 +2,14 @@ using UnityEngine;
 
 public class Forever : MonoBehaviour {
 
-	public static Forever newf;
+	public static Forever instance;
 
 	void Awake(){
-		if (newf) {
+		if (instance) {
 			Destroy(this.gameObject);
 		}
 		else{
-			newf = this;
+			instance = this;
 			DontDestroyOnLoad(this.transform.gameObject);
 		}
 	}

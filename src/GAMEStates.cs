@@ -16,10 +16,10 @@ public class GAMEStates : MonoBehaviour {
 
 
 
-	private int counter1;
+	private int counter;
 
 	void Start () {
-		counter1 =0;
+		counter =0;
 		killedEnimies = 0;
 	}
 	
@@ -29,10 +29,10 @@ public class GAMEStates : MonoBehaviour {
 			isfinish ();
 		}
 
-		if(counter1 >0){
-			counter1++;
-			if(counter1==80){
-				counter1 = 0;
+		if(counter >0){
+			counter++;
+			if(counter==80){
+				counter = 0;
 				ispauseActive = true;
 				if(isfail){
 					failed.SetActive(true);
@@ -70,8 +70,8 @@ public class GAMEStates : MonoBehaviour {
 		totalenemytext.text = LevelsScript.totalenemies.ToString ();
 	}
 
-	public void ispause(bool a){
-		if (a) {
+	public void ispause(bool paused){
+		if (paused) {
 			butttons.SetActive (false);
 			pause.SetActive (true);
 			ispauseActive  = true;
@@ -84,22 +84,22 @@ public class GAMEStates : MonoBehaviour {
 	}
 
 	public void isfailed(){
-		if (counter1 == 0) {
+		if (counter == 0) {
 						butttons.SetActive (false);
-						counter1 = 1;
+						counter = 1;
 						isfail = true;
 				}
 	}
 
 	public void isfinish(){
-		if (counter1 == 0) {
+		if (counter == 0) {
 			int levelnumber = (LevelsScript.totalenemies -1)/2;
 			if(LevelsScript.totalenemies < 21 && PlayerPrefs.GetInt("opl") < levelnumber -1){
 				PlayerPrefs.SetInt("opl", (LevelsScript.totalenemies-1)/2-1);
 			}
 
 
-			counter1 = 1;
+			counter = 1;
 			iscom = true;
 			butttons.SetActive (false);
 						

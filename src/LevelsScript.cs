@@ -85,13 +85,13 @@ public class LevelsScript : MonoBehaviour {
 	}
 
 
-	void ButtonSelector(string go,bool a){
-		SpriteRenderer goo = GameObject.Find (go).GetComponent<SpriteRenderer>();
-		if(a ==true){
-			goo.color = Color.gray;
+	void ButtonSelector(string buttonName,bool pressed){
+		SpriteRenderer sprite = GameObject.Find (buttonName).GetComponent<SpriteRenderer>();
+		if(pressed){
+			sprite.color = Color.gray;
 		}
 		else{
-			goo.color = new Color(0f,0f,0f,0f);
+			sprite.color = new Color(0f,0f,0f,0f);
 		}
 
 	}

@@ -10,8 +10,8 @@ public class Utils{
 	}
 	
 	public static float getY(float valY){
-		float screenPercentageX = (valY / 480f) * 100f;
-		return (screenPercentageX / 100f) * Screen.height;
+		float screenPercentageY = (valY / 480f) * 100f;
+		return (screenPercentageY / 100f) * Screen.height;
 	}
 
 
@@ -21,8 +21,8 @@ public class Utils{
 	}
 	
 	public static float percY(float valY){
-		float screenPercentageX = (valY / 480f) * 100f;
-		return (screenPercentageX / 100f) * Screen.height;
+		float screenPercentageY = (valY / 480f) * 100f;
+		return (screenPercentageY / 100f) * Screen.height;
 	}
 
 	public bool isBackKeyPressed()

@@ -22,11 +22,11 @@ public class enemymove : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		GameObject[] towepo = GameObject.FindGameObjectsWithTag("PlayerFriend");
-		GameObject towepo1=GameObject.FindGameObjectWithTag("Player");
-		if(towepo.Length>0)
-			target = towepo[Random.Range(0,towepo.Length)].transform;
-		targit1=towepo1.transform;
+		GameObject[] friends = GameObject.FindGameObjectsWithTag("PlayerFriend");
+		GameObject player=GameObject.FindGameObjectWithTag("Player");
+		if(friends.Length>0)
+			target = friends[Random.Range(0,friends.Length)].transform;
+		targit1=player.transform;
 		temptime = Time.time;
 	}
 	
@@ -35,10 +35,10 @@ public class enemymove : MonoBehaviour {
 		if(GAMEStates.ispauseActive==false){
 			if(target==null)
 			{
-				GameObject[] towepo = GameObject.FindGameObjectsWithTag("PlayerFriend");
+				GameObject[] friends = GameObject.FindGameObjectsWithTag("PlayerFriend");
      	
-				if(towepo.Length>0)
-					target = towepo[Random.Range(0,towepo.Length)].transform;
+				if(friends.Length>0)
+					target = friends[Random.Range(0,friends.Length)].transform;
 			}
 			if(target)
 			{
@@ -53,8 +53,8 @@ public class enemymove : MonoBehaviour {
 			if(Vector3.Distance(target.position,myTransform.position) < maxDistance &&Time.time>temptime+delay )
 			{
 				temptime=Time.time;
-				GameObject hiipoipo=(GameObject)Instantiate(bullet,cube.transform.position,cube.transform.rotation);
-				hiipoipo.rigidbody.velocity=cube.transform.TransformDirection(Vector3.forward *30f);
+				GameObject newBullet=(GameObject)Instantiate(bullet,cube.transform.position,cube.transform.rotation);
+				newBullet.rigidbody.velocity=cube.transform.TransformDirection(Vector3.forward *30f);
 			}
 			}
 		}
@@ -72,8 +72,8 @@ public class enemymove : MonoBehaviour {
 			if(Vector3.Distance(targit1.position,myTransform.position) < maxDistance &&Time.time>temptime+delay )
 			{
 				temptime=Time.time;
-				GameObject hiipoipo1=(GameObject)Instantiate(bullet,cube.transform.position,cube.transform.rotation);
-				hiipoipo1.rigidbody.velocity=cube.transform.TransformDirection(Vector3.forward *30f);
+				GameObject newBullet=(GameObject)Instantiate(bullet,cube.transform.position,cube.transform.rotation);
+				newBullet.rigidbody.velocity=cube.transform.TransformDirection(Vector3.forward *30f);
 			}
 		}
 	}

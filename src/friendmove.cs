@@ -21,10 +21,10 @@ public class friendmove : MonoBehaviour {
 	void Start () {
 	
      	
-		GameObject[] toreward =  GameObject.FindGameObjectsWithTag("Enemy");
+		GameObject[] enemies =  GameObject.FindGameObjectsWithTag("Enemy");
      	
-		if(toreward.Length>0)
-			target = toreward[Random.Range(0,toreward.Length)].transform;
+		if(enemies.Length>0)
+			target = enemies[Random.Range(0,enemies.Length)].transform;
 		
 		temptime = Time.time;
 	}
@@ -34,11 +34,11 @@ public class friendmove : MonoBehaviour {
 		if(GAMEStates.ispauseActive==false){
 			if(target==null)
 			{
-				GameObject[] toreward =  GameObject.FindGameObjectsWithTag("Enemy");
+				GameObject[] enemies =  GameObject.FindGameObjectsWithTag("Enemy");
      	
-				if(toreward.Length==0)
+				if(enemies.Length==0)
 					return;
-				target = toreward[Random.Range(0,toreward.Length)].transform;
+				target = enemies[Random.Range(0,enemies.Length)].transform;
 			}
 		Debug.DrawLine(target.position,myTransform.position, Color.yellow);
 		
@@ -51,8 +51,8 @@ public class friendmove : MonoBehaviour {
 		if(Vector3.Distance(target.position,myTransform.position) < maxDistance &&Time.time>temptime+delay )
 		{
 			temptime=Time.time;
-			GameObject hiipoipo=(GameObject)Instantiate(bullet,cube.transform.position,cube.transform.rotation);
-			hiipoipo.rigidbody.velocity=cube.transform.TransformDirection(Vector3.forward *30f);
+			GameObject newBullet=(GameObject)Instantiate(bullet,cube.transform.position,cube.transform.rotation);
+			newBullet.rigidbody.velocity=cube.transform.TransformDirection(Vector3.forward *30f);
 		}
 		}
 	}

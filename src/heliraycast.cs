@@ -32,10 +32,10 @@ public class heliraycast : MonoBehaviour {
 			}
 		}
 		
-		Vector3 fwd1 = transform.TransformDirection(Vector3.down);
+		Vector3 down = transform.TransformDirection(Vector3.down);
 		
-    	Debug.DrawRay (transform.position, fwd1, Color.red);
-        if (Physics.Raycast(transform.position, fwd1,out hit, 4.2f))
+    	Debug.DrawRay (transform.position, down, Color.red);
+        if (Physics.Raycast(transform.position, down,out hit, 4.2f))
 		{
 			if(hit.collider.name=="Terrain"||hit.collider.name=="halipad")
 			{

@@ -29,7 +29,7 @@ public class randofriends : MonoBehaviour {
 
     }
 
-    void InstentiateEnemy()
+    void InstantiateFriend()
     {
         GameObject friend = (GameObject)Instantiate(GO_Enemy);
         friend.transform.position = new Vector3(Random.Range(xmin, xmax), player.position.y, Random.Range(zmin, zmax));
@@ -48,7 +48,7 @@ public class randofriends : MonoBehaviour {
             // The timer restarts only when something spawns. Once a slot frees after delaytime has
             // passed, a new unit appears on that same frame.
             temptime = Time.time;
-            InstentiateEnemy();
+            InstantiateFriend();
         }
     }
 }

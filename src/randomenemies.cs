@@ -26,7 +26,7 @@ public class randomenemies : MonoBehaviour {
 
     }
 
-    void InstentiateEnemy()
+    void InstantiateEnemy()
     {
         GameObject enemy = (GameObject)Instantiate(GO_Enemy);
         enemy.transform.position = new Vector3(Random.Range(xmin, xmax), targit.position.y, Random.Range(zmin, zmax));
@@ -41,7 +41,7 @@ public class randomenemies : MonoBehaviour {
         {
 
             temptime = Time.time;
-            InstentiateEnemy();
+            InstantiateEnemy();
         }
     }
 }
