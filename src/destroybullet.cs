@@ -33,10 +33,9 @@ public class destroybullet : MonoBehaviour {
 			ContactPoint contact = collision.contacts [0];
 			Quaternion rot = Quaternion.FromToRotation (Vector3.up, contact.normal);
 			Vector3 pos = contact.point;
-			Transform fire3;
-			fire3 = (Transform)Instantiate (fire2, pos, rot);
+			Transform fire = (Transform)Instantiate (fire2, pos, rot);
 
-			fire3.transform.parent = collision.collider.transform;
+			fire.parent = collision.collider.transform;
 			Destroy (gameObject);
 			GAMEStates.killedEnimies++;
 				}
@@ -53,10 +52,9 @@ public class destroybullet : MonoBehaviour {
 			ContactPoint contact = collision.contacts [0];
 			Quaternion rot = Quaternion.FromToRotation (Vector3.up, contact.normal);
 			Vector3 pos = contact.point;
-			Transform fire3;
-			fire3 = (Transform)Instantiate (fire2, pos, rot);
+			Transform fire = (Transform)Instantiate (fire2, pos, rot);
 			
-			fire3.transform.parent = collision.collider.transform;
+			fire.parent = collision.collider.transform;
 			Destroy (gameObject);
 				}	
 	}
