@@ -28,10 +28,10 @@ public class Rotation : MonoBehaviour {
 		sty = 150f;
 		stx = 10f;
 		flag = false;
-		carScript = (CarController)this.transform.GetComponent ("CarController");
+		carScript = GetComponent<CarController> ();
 		steeringRect = new Rect (stx, sty, texture_steering.width/1.2f, texture_steering.height/1.2f);
 		steeringRect2 = new Rect (0, sty-80, texture_steering.width + 20, texture_steering.height + 100);
-		Platform = (int)(Application.platform);
+		Platform = (int)Application.platform;
 	}
 	
 	Vector2 p1;

@@ -15,8 +15,8 @@ public class timerscript : MonoBehaviour {
 		if(GAMEStates.ispauseActive==false){
 		time -= Time.deltaTime;
 		int round=(int)time;
-		int minutes = (int)(round) / 60;
-	    int seconds = (int)(round) % 60;
+		int minutes = round / 60;
+	    int seconds = round % 60;
 	    int milliseconds = (int)(time*100) % 100;
 		if(time>0)
 		{

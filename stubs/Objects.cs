@@ -72,7 +72,6 @@ public class Component : Object {
     public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
     public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
     public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
-    public Component GetComponent(string type) { return gameObject.components.FirstOrDefault(c => c.GetType().Name == type); }
     public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
     public AudioSource audio { get { return GetComponent<AudioSource>(); } }
     public Collider collider { get { return GetComponent<Collider>(); } }
