@@ -98,7 +98,7 @@ public class CarController : MonoBehaviour
         apply_brakes = false;
 
         platform = (int)Application.platform;
-        carscript = (CarController)transform.GetComponent("CarController");
+        carscript = GetComponent<CarController>();
         flag = false;
 
 
@@ -107,7 +107,7 @@ public class CarController : MonoBehaviour
         divider = (270f / PlayerPrefs.GetInt("steer", 10));
 
         // A missing key reads as 0, so the default is two-wheel drive.
-        isFourWheelDrive = PlayerPrefs.GetInt("fourwheeldrive") == 1 ? true : false;
+        isFourWheelDrive = PlayerPrefs.GetInt("fourwheeldrive") == 1;
 
         sound_carIdle = (AudioClip)Resources.Load("Sounds/Car Idle", typeof(AudioClip));
         handleTexture = (Texture2D)Resources.Load("handle", typeof(Texture2D));
@@ -170,8 +170,8 @@ public class CarController : MonoBehaviour
             // Update Center of Mass
             rigidbody.centerOfMass = Center_of_Mass;
             Center_of_Mass_Break = Center_of_Mass;
-            GasPad.transform.localRotation = Quaternion.Euler(0, 0, 0);
-            BreakPad.transform.localRotation = Quaternion.Euler(0, 0, 0);
+            GasPad.transform.localRotation = Quaternion.identity;
+            BreakPad.transform.localRotation = Quaternion.identity;
 
             // power and brake are rebuilt each frame from apply_gas and apply_brakes. Those flags
             // persist until a release over a pad clears them.
@@ -185,7 +185,7 @@ public class CarController : MonoBehaviour
             int touchCount = Input.touchCount;
             if (touchCount == 0)
             {
-                if (platform == 0x0B || platform == 0x08)
+                if (platform == (int)RuntimePlatform.Android || platform == (int)RuntimePlatform.IPhonePlayer)
                 {
                     power = 0;
                     brake = 0;
@@ -198,7 +198,7 @@ public class CarController : MonoBehaviour
             // touchDown is recomputed every frame. It decides whether the engine pitch rises or
             // falls.
             touchDown = false;
-            if (platform == 0x00 || platform == 0x07) // PC controls
+            if (platform == (int)RuntimePlatform.OSXEditor || platform == (int)RuntimePlatform.WindowsEditor) // PC controls
             {
                 ray = hcamera.ScreenPointToRay(Input.mousePosition);
                 if (Physics.Raycast(ray, out hit))
@@ -424,7 +424,7 @@ public class CarController : MonoBehaviour
                 }
             
 			
-			power = power * enginePower * 1f;
+			power = power * enginePower;
             
             //steering controller
             
