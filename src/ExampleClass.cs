@@ -27,9 +27,8 @@ public class ExampleClass : MonoBehaviour {
 		
 		
 		
-		Vector3 fwd1 = transform.TransformDirection(Vector3.forward);
-		// Subtracting (0,-1,0) raises the ray origin by one unit.
-		if (Physics.Raycast (transform.position-new Vector3(0,-1,0), fwd1, out hit, 3)) {
+		// Subtracting Vector3.down raises the ray origin by one unit.
+		if (Physics.Raycast (transform.position-Vector3.down, fwd, out hit, 3)) {
 			if(hit.collider.name=="bond")
 			{
 			
@@ -37,7 +36,7 @@ public class ExampleClass : MonoBehaviour {
 				                                         transform.localEulerAngles.y-180, 
 				                                         transform.localEulerAngles.z);
 			}
-			Debug.DrawLine (transform.position-new Vector3(0,-1,0), hit.point, Color.red);
+			Debug.DrawLine (transform.position-Vector3.down, hit.point, Color.red);
 		}
 
 	}

@@ -7,11 +7,11 @@ public class Exampleclass3 : MonoBehaviour {
 	
 	
 	void Update () {
-		if (Physics.Raycast (transform.position- new Vector3(0f,-1f,0f), transform.forward,out hit, 2)){
+		if (Physics.Raycast (transform.position- Vector3.down, transform.forward,out hit, 2)){
 						if(hit.collider.tag=="bond"){
 				transform.position = new Vector3 (transform.position.x+150,transform.position.y,transform.position.z);
 			}
-			Debug.DrawLine (transform.position- new Vector3(0f,-1f,0f), hit.point, Color.red);
+			Debug.DrawLine (transform.position- Vector3.down, hit.point, Color.red);
 		}
 		
 	}

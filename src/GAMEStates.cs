@@ -95,7 +95,7 @@ public class GAMEStates : MonoBehaviour {
 		if (counter == 0) {
 			int levelnumber = (LevelsScript.totalenemies -1)/2;
 			if(LevelsScript.totalenemies < 21 && PlayerPrefs.GetInt("opl") < levelnumber -1){
-				PlayerPrefs.SetInt("opl", (LevelsScript.totalenemies-1)/2-1);
+				PlayerPrefs.SetInt("opl", levelnumber-1);
 			}
 
 

@@ -13,7 +13,7 @@ public class LevelsScript : MonoBehaviour {
 
 		for (int i=0; i<=diff; i++) {
 			
-			levels[i].GetComponent<SpriteRenderer>().color = new Color(0f,0f,0f,0f);
+			levels[i].GetComponent<SpriteRenderer>().color = Color.clear;
 			levels[i].GetComponent<BoxCollider>().enabled = true;
 		}
 	}
@@ -91,7 +91,7 @@ public class LevelsScript : MonoBehaviour {
 			sprite.color = Color.gray;
 		}
 		else{
-			sprite.color = new Color(0f,0f,0f,0f);
+			sprite.color = Color.clear;
 		}
 
 	}

@@ -52,7 +52,7 @@ public struct Quaternion {
     public float x, y, z, w;
     Num.Quaternion N { get { return new Num.Quaternion(x, y, z, w); } }
     static Quaternion From(Num.Quaternion q) { return new Quaternion { x = q.X, y = q.Y, z = q.Z, w = q.W }; }
-    internal static Quaternion identity { get { return new Quaternion { w = 1 }; } }
+    public static Quaternion identity { get { return new Quaternion { w = 1 }; } }
 
     /// <summary>Rotates z degrees around z, then x around x, then y around y, as Unity does.</summary>
     public static Quaternion Euler(float x, float y, float z) {
@@ -116,6 +116,7 @@ public struct Color {
     public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1); } }
     public static Color white { get { return new Color(1, 1, 1, 1); } }
     public static Color red { get { return new Color(1, 0, 0, 1); } }
+    public static Color clear { get { return new Color(0, 0, 0, 0); } }
     public static Color yellow { get { return new Color(1, 0.92f, 0.016f, 1); } }
     public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
     public override string ToString() { return string.Format("RGBA({0:0.##}, {1:0.##}, {2:0.##}, {3:0.##})", r, g, b, a); }
